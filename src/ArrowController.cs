@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns this object each frame to face target, which is re-read from TargetOfArrowScript whenever
+/// target is null.
+/// </summary>
+public class ArrowController : MonoBehaviour
+{
+    public GameObject ArrowJeep;
+    public Transform target;
+    public TagretsOfArrow TargetOfArrowScript;
+
+    void Start()
+    {
+        Invoke("AssignObject", 0.8f);
+    }
+
+
+    void Update()
+    {
+        if (target == null)
+        {
+            target = TargetOfArrowScript.target;
+        }
+
+        Vector3 targetthePoint = target.position - transform.position;
+        Quaternion targetRotation = Quaternion.LookRotation(targetthePoint);
+        transform.rotation = targetRotation;
+    }
+
+    void AssignObject()
+    {
+        TargetOfArrowScript = GameObject.Find("ArrowController").GetComponent<TagretsOfArrow>();
+    }
+
+
+}

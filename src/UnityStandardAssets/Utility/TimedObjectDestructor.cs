@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace UnityStandardAssets.Utility
+{
+	public class TimedObjectDestructor : MonoBehaviour
+	{
+
+	    [SerializeField] private bool m_DetachChildren;
+		[SerializeField] private float m_TimeOut = 1.0f;
+
+		private void Awake ()
+		{
+			// The timer starts in Awake, so m_TimeOut counts from when the object is created.
+			Invoke("DestroyNow", m_TimeOut);
+		}
+
+
+	    private void DestroyNow()
+	    {
+	        if (m_DetachChildren)
+	        {
+	            // Detached children stay in the scene after this object is destroyed.
+	            transform.DetachChildren();
+	        }
+            DestroyObject(gameObject);
+	    }
+	}
+}
