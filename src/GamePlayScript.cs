@@ -240,7 +240,7 @@ public class GamePlayScript : MonoBehaviour
 
 		if (LevelNO == UnLockedLev) {
 			print ("$$$$$$$$$$$$r");
-			PlayerPrefs.SetInt ("UnLocked", PlayerPrefs.GetInt ("UnLocked") + 1);
+			PlayerPrefs.SetInt ("UnLocked", PlayerPrefs.GetInt ("UnLocked", 1) + 1);
 
 			
 			if(PlayerPrefs.GetInt ("UnLocked")>14){

@@ -6,10 +6,10 @@ public class JeepSelection : MonoBehaviour
     public MapCanvasController MapCanvasControllerScript;
     void Awake()
     {
-        // An unset SelectedTaxiNo reads 0, so the first taxi is used. The index must lie within
+        // An unset SelectBus reads 0, so the first taxi is used. The index must lie within
         // All_Taxies.
-        All_Taxies[PlayerPrefs.GetInt("SelectedTaxiNo")].SetActive(true);
-        MapCanvasControllerScript.playerTransform = All_Taxies[PlayerPrefs.GetInt("SelectedTaxiNo")].gameObject.transform;
+        All_Taxies[PlayerPrefs.GetInt("SelectBus")].SetActive(true);
+        MapCanvasControllerScript.playerTransform = All_Taxies[PlayerPrefs.GetInt("SelectBus")].gameObject.transform;
 
     }
 }

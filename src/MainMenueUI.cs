@@ -42,7 +42,7 @@ public class MainMenueUI : MonoBehaviour
 
 
         // A missing key reads as 0, so the button shows unless 1 was stored.
-        if (PlayerPrefs.GetInt("RemoveAds") != 1)
+        if (PlayerPrefs.GetInt("AdsRemoved") != 1)
             RemoveAds.SetActive(true);
 
         

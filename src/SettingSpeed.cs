@@ -11,6 +11,7 @@ public class SettingSpeed : MonoBehaviour
     //----------awake------------
     void Awake()
     {
+        Invoke("Cal", 3);
     }
     //calling to set speed
     void Cal()

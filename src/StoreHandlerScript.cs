@@ -8,11 +8,12 @@ public class StoreHandlerScript : MonoBehaviour {
 
 	void OnEnable()
 	{
-		
+		InAppPurchaseManager.PurchaseSucessFull += coinsPurchased;
 	}
 
 	void OnDisable()
 	{
+		InAppPurchaseManager.PurchaseSucessFull -= coinsPurchased;
 	}
 	// Use this for initialization
 	void Start () {
