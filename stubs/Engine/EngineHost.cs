@@ -50,7 +50,8 @@ namespace UnityEngine
         /// <summary>Empties the engine: objects, scenes, timers, prefs, input and settings.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects.ToArray()) DestroyNow(go);
+            // The scene goes first, then what was kept across scenes, as when the player quits.
+            foreach (GameObject go in Objects.OrderBy(g => g.keepOnLoad).ToArray()) DestroyNow(go);
             Objects.Clear();
             invokes.Clear();
             coroutines.Clear();
