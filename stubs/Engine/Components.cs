@@ -33,9 +33,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
-        public string playing { get; private set; }
 
-        public void Play(string stateName) { playing = stateName; }
+        public void Play(string stateName) { }
         public void SetBool(string name, bool value) { parameters[name] = value; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public void SetFloat(string name, float value) { parameters[name] = value; }
@@ -46,9 +45,7 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        string playing;
-        public bool Play(string animation) { playing = animation; return true; }
-        public bool IsPlaying(string name) { return playing == name; }
+        public bool Play(string animation) { return true; }
     }
 
     public class AudioSource : Behaviour

@@ -61,7 +61,7 @@ namespace UnityEngine
             building = 0;
             ActiveScene = new Scene { name = "", buildIndex = -1 };
             Time.timeScale = 1f;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0f;
+            Time.time = Time.deltaTime = 0f;
             Time.frameCount = 0;
             PlayerPrefs.DeleteAll();
             Input.keysDown.Clear();
@@ -105,9 +105,7 @@ namespace UnityEngine
         /// <summary>Runs one frame: deltaTime is dt scaled by Time.timeScale.</summary>
         public static void Frame(float dt = 0.02f)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
-            Time.unscaledTime += dt;
             Time.time += Time.deltaTime;
             Time.frameCount++;
             foreach (MonoBehaviour mb in Running())
@@ -346,11 +344,6 @@ namespace UnityEngine
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
             invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(i => i.target == target && i.method == method);
         }
 
         static void RunInvokes()

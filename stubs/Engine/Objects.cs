@@ -105,12 +105,10 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, routine); }
         public void StopCoroutine(Coroutine routine) { if (routine != null) EngineHost.StopCoroutines(this, routine.routine); }
-        public void StopAllCoroutines() { EngineHost.StopCoroutines(this, null); }
     }
 
     public sealed class GameObject : Object
@@ -163,11 +161,6 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
