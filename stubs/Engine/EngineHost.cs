@@ -157,17 +157,13 @@ namespace UnityEngine
             return found.FirstOrDefault();
         }
 
-        /// <summary>Calls a script's method by name; an exception is logged unless the caller is a script.</summary>
+        /// <summary>Calls a script's method by name; an exception is logged, or with log false (SendMessage) thrown to the caller.</summary>
         internal static bool Call(MonoBehaviour mb, string name, object arg = null, bool log = true)
         {
             MethodInfo m = arg == null ? Find(mb.GetType(), name, 0) ?? Find(mb.GetType(), name, 1) : Find(mb.GetType(), name, 1);
             if (m == null) return false;
             object[] args = m.GetParameters().Length == 0 ? null : new[] { arg };
-            try
-            {
-                object result = m.Invoke(mb, args);
-                if (result is IEnumerator routine) StartCoroutine(mb, routine);
-            }
+            try { m.Invoke(mb, args); }
             catch (TargetInvocationException e)
             {
                 if (!log) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();

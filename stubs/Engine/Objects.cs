@@ -59,11 +59,9 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
         public override string name { get { return owner.name; } set { owner.name = value; } }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T AddComponent<T>() where T : Component { return owner.AddComponent<T>(); }
         public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
@@ -103,12 +101,10 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) { EngineHost.AddInvoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
         public void StopCoroutine(IEnumerator routine) { EngineHost.StopCoroutines(this, routine); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) EngineHost.StopCoroutines(this, routine.routine); }
     }
 
     public sealed class GameObject : Object
