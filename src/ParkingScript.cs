@@ -78,11 +78,13 @@ public class ParkingScript : MonoBehaviour {
 
 	}
 	IEnumerator startMoving(){
-		for (int i = 0; i < people.transform.childCount; i++) {
-			people.transform.GetChild (i).gameObject.GetComponent<DestroyPassenger> ().enabled = true;
-			people.transform.GetChild (i).gameObject.GetComponent<BoxCollider> ().enabled = true;
-			people.transform.GetChild(i).gameObject.GetComponent<UnityStandardAssets.Utility.AutoMoveAndRotate>().enabled=true;
-			people.transform.GetChild(i).gameObject.GetComponent<Animation>().Play("walk");
+		GameObject[] waiting = new GameObject[people.transform.childCount];
+		for (int i = 0; i < waiting.Length; i++) waiting [i] = people.transform.GetChild (i).gameObject;
+		for (int i = 0; i < waiting.Length; i++) {
+			waiting [i].GetComponent<DestroyPassenger> ().enabled = true;
+			waiting [i].GetComponent<BoxCollider> ().enabled = true;
+			waiting[i].GetComponent<UnityStandardAssets.Utility.AutoMoveAndRotate>().enabled=true;
+			waiting[i].GetComponent<Animation>().Play("walk");
 			yield return new WaitForSeconds (1f);
 		}
 

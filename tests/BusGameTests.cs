@@ -208,9 +208,10 @@ public class BusGameTests : EngineTest
         s.ParkingImage = With<Image>(); s.animatedCam = DoorCam(); s.parkingFBX = Obj();
         s.player = s.animatedBus = bus; s.rotaionOfBus = new Vector3(0, 90, 0);
         s.people = Obj(); s.doorSound = With<AudioSource>(); s.NextPoint = Obj();
-        for (int i = 0; i < 2; i++) Person(s.people, false).GetComponent<AutoMoveAndRotate>().target = bus.transform;
+        var ps = new DestroyPassenger[3];
+        for (int i = 0; i < 3; i++) (ps[i] = Person(s.people, false)).GetComponent<AutoMoveAndRotate>().target = bus.transform;
         s.people.transform.position = new Vector3(0, 0, 5);
-        var p0 = s.people.transform.GetChild(0).GetComponent<DestroyPassenger>();
+        var p0 = ps[0];
         EngineHost.Frame(); Stay(s, bus);
         Assert.True(!s.NextPoint.activeSelf && s.animatedCam.activeSelf && rb.isKinematic && !s.parkingFBX.activeSelf);
         Assert.Equal(s.rotaionOfBus, bus.transform.eulerAngles);
@@ -218,8 +219,14 @@ public class BusGameTests : EngineTest
         Assert.True(p0.enabled && p0.GetComponent<BoxCollider>().enabled && p0.GetComponent<AutoMoveAndRotate>().enabled);
         EngineHost.Run(1);
         Assert.True(p0.transform.position.z < 4);
-        Touch(p0, "OnTriggerStay", bus); EngineHost.Run(3);
-        Assert.Single(pm.passengers);
+        Touch(p0, "OnTriggerStay", bus); EngineHost.Run(1); // boards before the last is sent
+        foreach (var p in ps[1..])
+        {
+            Assert.True(p.enabled && p.GetComponent<BoxCollider>().enabled && p.GetComponent<AutoMoveAndRotate>().enabled);
+            Touch(p, "OnTriggerStay", bus);
+        }
+        EngineHost.Run(3);
+        Assert.Equal(3, pm.passengers.Count);
         Assert.True(s.NextPoint.activeSelf && !s.animatedCam.activeSelf && !s.gameObject.activeSelf && !rb.isKinematic && bus.transform.eulerAngles == Vector3.zero);
     }
 
