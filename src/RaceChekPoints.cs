@@ -11,7 +11,7 @@ public class RaceChekPoints : MonoBehaviour
     public GameObject CurrentRaceCheckPoint;
     public GameObject NextRaceCheckPoint;
     /// <summary>
-    /// It is static, so it keeps its value until set again. RaceWinnerDecide reads it.
+    /// Static: RaceWinnerDecide sets it back to false when a race starts, and reads it.
     /// </summary>
     public static bool IsPlayerCompeteTrackLoop = false;
     //-----------Start is called before the first frame update-------------

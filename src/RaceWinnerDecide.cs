@@ -20,6 +20,7 @@ public class RaceWinnerDecide : MonoBehaviour
     void Start()
     {
         RACEFailTextDialogue.SetActive(false);
+        RaceChekPoints.IsPlayerCompeteTrackLoop = false;
     }
     //Update is called per rame
     void Update()

@@ -168,24 +168,26 @@ public class JeepGameTests : EngineTest
     [InlineData(true)]
     public void RaceIsWonOnlyAfterTheLoopElseByTheRival(bool rivalFirst)
     {
-        RaceChekPoints.IsPlayerCompeteTrackLoop = false;
         RaceChekPoints cp(string n, GameObject next)
         {
             var r = With<RaceChekPoints>(n); r.gameObject.AddComponent<MapMarker>(); r.CurrentRaceCheckPoint = r.gameObject; r.NextRaceCheckPoint = next;
             return r;
         }
-        var f = cp("FinalPoint", With<MapMarker>().gameObject); var c = cp("CP", f.gameObject); var fm = f.GetComponent<MapMarker>();
-        var w = With<RaceWinnerDecide>(); var win = w.GamePlayENDHelpDialogue = Off(); var lose = w.RACEFailTextDialogue = Obj();
-        w.HelpingTextToChange = w.RaceHelpingTextToChange = With<Text>();
-        w.WhatYouWantToWrite = "won"; w.PartnerRacerText = "lost";
-        Run(); Assert.False(f.gameObject.activeSelf || fm.isActive || lose.activeSelf);
-        GameObject suv = Obj("SUV", tag: "Player"), body = Obj("body");
-        Enter(w, suv); Assert.False(win.activeSelf); Enter(c, suv); Run();
-        Assert.True(f.gameObject.activeSelf && fm.isActive && c == null);
-        Enter(f, suv); Assert.True(RaceChekPoints.IsPlayerCompeteTrackLoop);
-        if (rivalFirst) Enter(w, body);
-        Enter(w, suv); Enter(w, body); Assert.True(win.activeSelf != rivalFirst && lose.activeSelf == rivalFirst);
-        Assert.Equal(rivalFirst ? "lost" : "won", w.HelpingTextToChange.text);
+        for (int round = 0; round < 2; round++) // Restart plays it again
+        {
+            var f = cp("FinalPoint", With<MapMarker>().gameObject); var c = cp("CP", f.gameObject); var fm = f.GetComponent<MapMarker>();
+            var w = With<RaceWinnerDecide>(); var win = w.GamePlayENDHelpDialogue = Off(); var lose = w.RACEFailTextDialogue = Obj();
+            w.HelpingTextToChange = w.RaceHelpingTextToChange = With<Text>();
+            w.WhatYouWantToWrite = "won"; w.PartnerRacerText = "lost";
+            Run(); Assert.False(f.gameObject.activeSelf || fm.isActive || lose.activeSelf);
+            GameObject suv = Obj("SUV", tag: "Player"), body = Obj("body");
+            Enter(w, suv); Assert.False(win.activeSelf); Enter(c, suv); Run();
+            Assert.True(f.gameObject.activeSelf && fm.isActive && c == null);
+            Enter(f, suv); Assert.True(RaceChekPoints.IsPlayerCompeteTrackLoop);
+            if (rivalFirst) Enter(w, body);
+            Enter(w, suv); Enter(w, body); Assert.True(win.activeSelf != rivalFirst && lose.activeSelf == rivalFirst);
+            Assert.Equal(rivalFirst ? "lost" : "won", w.HelpingTextToChange.text);
+        }
     }
 
     [Fact]
