@@ -80,4 +80,10 @@ public class GamePlayController : MonoBehaviour
         // until timeScale is set back.
         Time.timeScale = 0.0001f;
     }
+
+    public void HideHelp()
+    {
+        HelpDialogue.SetActive(false);
+        Time.timeScale = 1;
+    }
 }

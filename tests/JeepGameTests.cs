@@ -42,13 +42,15 @@ public class JeepGameTests : EngineTest
         var taxi = js.All_Taxies[1];
         Assert.True(taxi.activeSelf && !js.All_Taxies[0].activeSelf);
         Assert.Equal(taxi.transform, js.MapCanvasControllerScript.playerTransform);
-        Assert.Equal("01:00", Timer(3600).TimerText.text);
+        var d = Timer(3600); Assert.Equal("01:00", d.TimerText.text);
         Assert.Equal(new Vector3(5, 0, 9), taxi.transform.position);
         Assert.True(g.LevelArr[0] == null && g.LevelArr[1].activeSelf && Pref("UnLocked") == 1);
         Assert.Equal(g.particlesEffect[0].activeSelf, RenderSettings.skybox == g.skybox[0]);
         Run(1.9f); Assert.False(g.HelpDialogue.activeSelf); Run(0.2f);
         Assert.True(g.HelpDialogue.activeSelf && Time.timeScale < 0.001f);
         Assert.Equal("b", g.HelpingText.text);
+        g.HideHelp(); Run(1); // its OK button
+        Assert.True(!g.HelpDialogue.activeSelf && Time.timeScale == 1); Assert.Equal("00:57", d.TimerText.text);
     }
 
     [Fact]
