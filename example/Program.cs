@@ -114,7 +114,7 @@ EngineHost.AddScene(2, "GamePlay", () =>
     game.MyEnv = Obj("Environment", null, false);
 
     var manager = Obj("Passengers", level).AddComponent<PassengerManager>();
-    manager.DummyPerson = new[] { Panel("Seat1", bus) };
+    manager.DummyPerson = new[] { Obj("Seat1", bus, false) };
     passenger = Obj("Passenger", level);
     passenger.transform.position = new Vector3(0, 0, 10);
     passenger.AddComponent<DestroyPassenger>();

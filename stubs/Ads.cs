@@ -1,6 +1,7 @@
 // Plain stand-ins for the ad services the game uses: Unity Ads (UnityEngine.Advertisements),
 // AdMob (GoogleMobileAds.Api) and Chartboost (ChartboostSDK). Initializing makes ads ready, an ad
-// shown is written to the log, and a rewarded video reports that it was watched to the end.
+// shown is written to the log, and a rewarded video reports on the next frame, after Show has
+// returned, that it was watched to the end.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -25,7 +26,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Unity Ads: " + placementId + " shown");
-            if (options != null && options.resultCallback != null) options.resultCallback(ShowResult.Finished);
+            if (options != null && options.resultCallback != null) EngineHost.NextFrame(() => options.resultCallback(ShowResult.Finished));
         }
     }
 }

@@ -1,14 +1,10 @@
 // Plain stand-in for the touch-control package's base class CNAbstractController: it captures the
 // first touch that begins, hands its moves to TweakControl, and resets when it ends.
-using System;
 using UnityEngine;
 
 public abstract class CNAbstractController : MonoBehaviour
 {
     int capturedFinger = -1;
-
-    public event Action<Vector2, CNAbstractController> ControllerMovedEvent;
-    public event Action<CNAbstractController> FingerLiftedEvent;
 
     public Vector2 CurrentAxisValues { get; protected set; }
     public bool IsCurrentlyTweaking { get; protected set; }
@@ -64,13 +60,8 @@ public abstract class CNAbstractController : MonoBehaviour
         OnFingerLifted();
     }
 
-    protected void OnControllerMoved(Vector2 input)
-    {
-        if (ControllerMovedEvent != null) ControllerMovedEvent(input, this);
-    }
+    // The package would raise its moved and lifted events here; nothing in the game listens to them.
+    protected void OnControllerMoved(Vector2 input) { }
 
-    protected void OnFingerLifted()
-    {
-        if (FingerLiftedEvent != null) FingerLiftedEvent(this);
-    }
+    protected void OnFingerLifted() { }
 }

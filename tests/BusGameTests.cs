@@ -86,11 +86,12 @@ public class BusGameTests : EngineTest
         With<AdsManager>(); Game();
         g.currentLevelTime = 1; EngineHost.Run(1.5f);
         Assert.True(g.RewardedVideoDialog.activeSelf && g.spinnerImage.fillAmount > 0);
-        g.rewardedTimer();
+        g.rewardedTimer(); EngineHost.Frame();
         Assert.Contains("Unity Ads: rewardedVideo shown", Log);
         Assert.True(!g.RewardedVideoDialog.activeSelf && g.spinnerImage.fillAmount == 0);
         EngineHost.Run(4.5f);
         Assert.True(g.TimeText.text == "00 : 27 " && !g.LevelFailDialogue.activeSelf);
+        EngineHost.Run(31); Failed();
     }
 
     [Fact]

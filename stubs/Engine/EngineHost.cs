@@ -39,6 +39,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> doomed = new List<KeyValuePair<Object, float>>();
         static readonly List<SceneEntry> scenes = new List<SceneEntry>();
         static readonly List<Load> loads = new List<Load>();
+        static readonly List<Action> nextFrame = new List<Action>();
         static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
         static int building;
 
@@ -58,6 +59,7 @@ namespace UnityEngine
             doomed.Clear();
             scenes.Clear();
             loads.Clear();
+            nextFrame.Clear();
             building = 0;
             ActiveScene = new Scene { name = "", buildIndex = -1 };
             Time.timeScale = 1f;
@@ -102,12 +104,21 @@ namespace UnityEngine
 
         public static void SetTouches(params Touch[] touches) { Input.touchList = touches; }
 
+        /// <summary>An outside service's answer, given at the start of the next frame, after the call has returned.</summary>
+        internal static void NextFrame(Action answer) { nextFrame.Add(answer); }
+
         /// <summary>Runs one frame: deltaTime is dt scaled by Time.timeScale.</summary>
         public static void Frame(float dt = 0.02f)
         {
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.frameCount++;
+            foreach (Action answer in nextFrame.ToArray())
+            {
+                nextFrame.Remove(answer);
+                try { answer(); }
+                catch (Exception e) { Debug.LogException(e); }
+            }
             foreach (MonoBehaviour mb in Running())
                 if (!mb.started && mb.awoken && mb.isActiveAndEnabled && !mb.destroyed)
                 {
@@ -418,7 +429,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings");
                 return null;
             }
-            var op = new AsyncOperation { sceneIndex = scene.index, progress = async ? 0f : 0.9f };
+            var op = new AsyncOperation { progress = async ? 0f : 0.9f };
             loads.Add(new Load { operation = op, scene = scene });
             return op;
         }

@@ -33,11 +33,6 @@ namespace UnityEngine
         public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object target) { EngineHost.KeepOnLoad(target); }
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return EngineHost.Clone(original, null, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             return EngineHost.Clone(original, position, rotation);
@@ -116,8 +111,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -164,8 +157,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1 })
-                    if (needed != null && GetComponent(needed) == null) AddComponent(needed);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             if (c is Transform t)
             {

@@ -52,7 +52,6 @@ namespace UnityEngine
 
     public class AsyncOperation
     {
-        internal int sceneIndex;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
         public bool allowSceneActivation = true;
@@ -122,9 +121,7 @@ namespace UnityEngine
 
         public static LocationService location { get; internal set; } = new LocationService();
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static int touchCount { get { return touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
-        public static Touch GetTouch(int index) { return touchList[index]; }
     }
 
     public static class Screen
