@@ -118,26 +118,26 @@ public class BusGameTests : EngineTest
     {
         PlayerPrefs.SetInt("TotalCoinsEarned", 100);
         if (unlocked > 1) PlayerPrefs.SetInt("UnLocked", unlocked);
-        Game(level, false);
+        With<AdsManager>(); Game(level, false);
         g.LevelCompleted(); EngineHost.Frame();
         Assert.Equal((600, "600", after), (PlayerPrefs.GetInt("TotalCoinsEarned"), g.TotalCoinsText.text, PlayerPrefs.GetInt("UnLocked")));
         Assert.True(g.LevelCompleteDialogue.activeSelf && !g.players.activeSelf && Time.timeScale == 0);
         Assert.Contains(Log, l => l.StartsWith("Social: score 600 reported"));
+        Assert.Single(Log, l => l.Contains("interstitial"));
     }
 
     [Fact]
     public void TrafficDamageFails()
     {
         Game(); var d = With<BusDamageManager>();
-        d.fillingImage = With<Image>(); d.damagePower = 40;
+        d.fillingImage = With<Image>(); d.damagePower = 50;
         EngineHost.Frame();
         GameObject car = Car();
         Touch(d, "OnCollisionEnter", Obj("Wall"));
         Touch(d, "OnCollisionEnter", car);
-        Assert.Equal(0.6f, d.fillingImage.fillAmount, 3);
-        Touch(d, "OnCollisionEnter", car);
+        Assert.Equal(0.5f, d.fillingImage.fillAmount, 3);
         Assert.False(g.LevelFailDialogue.activeSelf);
-        Touch(d, "OnCollisionEnter", car);
+        Touch(d, "OnCollisionEnter", car); // health exactly 0
         Failed();
     }
 
@@ -257,7 +257,8 @@ public class BusGameTests : EngineTest
         d.DestinationPoints = new[] { Obj(), Obj() };
         d.DestinationPoints[0].transform.position = new Vector3(1, -2, 2);
         d.DestinationPoints[1].transform.position = new Vector3(1, -2, -1);
-        EngineHost.Frame(); Stay(d, bus);
+        EngineHost.Frame(); Stay(d, Car()); Stay(d, bus, 45);
+        Assert.False(d.animatedCam.activeSelf); Stay(d, bus, 6);
         EngineHost.Run(5.05f);
         Assert.True(pm.passengers[0].activeSelf && !g.LevelCompleteDialogue.activeSelf);
         EngineHost.Run(2.1f);

@@ -57,6 +57,7 @@ public class JeepGameTests : EngineTest
     public void TimerRunningOutFails()
     {
         var d = Timer(60);
+        Run(0.5f); d.StopTimer(); Run(1); Assert.Equal(32, d.CurrentTime); d.ResetTimer(); d.ResumeTimer();
         Run(0.5f); d.PauseTimer(); Run(2); d.ResumeTimer(); Run(0.4f);
         Assert.False(d.UIHandler.LevelFailDialogue.activeSelf);
         Run(0.3f); Assert.True(d.UIHandler.LevelFailDialogue.activeSelf && Time.timeScale == 0);
@@ -208,6 +209,15 @@ public class JeepGameTests : EngineTest
         Assert.True(j.RccCameraScript.playerCar == j.CameraObject && j.HelpingTextToChange.text == "home");
     }
 
+    [Theory, InlineData(typeof(PickPassengers)), InlineData(typeof(DropPassengersOld)), InlineData(typeof(JoiningPlayerJeep))]
+    public void LeavingEmptiesTheSliderAndTheTowFillsOnlyOnTheJoint(System.Type t)
+    {
+        var c = Off().AddComponent(t); var s = Sl(); var o = Obj("Joint", tag: "PlayerCollider");
+        t.GetFields().First(f => f.FieldType == typeof(Slider)).SetValue(c, s);
+        Stay(c, o, 50); Run(); Touch(c, "OnTriggerExit", o); Assert.True(s.value == 0 && !s.gameObject.activeSelf);
+        Stay(c, Obj("x", tag: "PlayerCollider"), 9); Run(); Assert.Equal(t != typeof(JoiningPlayerJeep), s.value == 9);
+    }
+
     [Fact]
     public void WaterSlowsTheCarAndShowsParticles()
     {
@@ -243,6 +253,8 @@ public class JeepGameTests : EngineTest
         var ind = With<IndicatorScript>(); ind.carController = car; ind.LeftIndicator(true); Assert.True(car.leftIndicatorOn && !car.leftIndicatorOff);
         ind.LeftIndicator(true); Assert.True(car.leftIndicatorOff); ind.RightIndicator(true);
         Assert.True(car.rightIndicatorOn && !car.leftIndicatorOn && !car.rightIndicatorOff);
+        ind.LeftIndicator(true); bool r = car.rightIndicatorOn; ind.RightIndicator(true); Assert.False(r || car.rightIndicatorOff);
+        ind.RightIndicator(true); Assert.True(car.rightIndicatorOff);
         Run(2.9f); Assert.Equal(220, car.maxspeed); Run(0.2f);
         Assert.True(car.maxspeed == 120 && car.steerAngle == 80);
     }

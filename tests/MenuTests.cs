@@ -161,14 +161,14 @@ public class MenuTests : EngineTest
     [Fact]
     public void BrowseStaysInListAndTooFewCoinsBuyNothing()
     {
-        PlayerPrefs.SetInt("TotalCoinsEarned", 4999);
+        PlayerPrefs.SetInt("TotalCoinsEarned", 3499);
         var v = Vehicles(Menu());
         v.prevAction();
         Assert.True(v.Taxies[0].activeSelf);
         for (int i = 0; i < 3; i++) v.nextaction();
         Assert.True(PlayerPrefs.GetInt("SelectBus") == 2 && v.Taxies[2].activeSelf && v.Buy2.activeSelf);
-        v.Buyitem(5000);
-        Assert.True(v.EarnedCoinsText.text == "4999" && v.Buy2.activeSelf && !PlayerPrefs.HasKey("Bus3"));
+        v.Buyitem(5000); v.Buyitem(3500);
+        Assert.True(v.EarnedCoinsText.text == "3499" && v.Buy2.activeSelf && !PlayerPrefs.HasKey("Bus3") && !PlayerPrefs.HasKey("Bus2"));
     }
 
     [Fact]

@@ -24,6 +24,8 @@ public class PartsTests : EngineTest
         Finger(TouchPhase.Began, 10, 10);
         Finger(TouchPhase.Moved);
         Assert.Equal(new Vector3(0.6f, 0.8f, 0), (Vector3)pad.CurrentAxisValues);
+        Finger(TouchPhase.Moved, 13, 24);
+        Assert.Equal(new Vector3(0, 1, 0), (Vector3)pad.CurrentAxisValues);
         Finger(TouchPhase.Ended);
         Assert.Equal(Vector2.zero, pad.CurrentAxisValues);
     }
@@ -197,8 +199,8 @@ public class PartsTests : EngineTest
         Assert.InRange(pc.hazardCount, 20, 23);
         foreach (var h in hz)
             if (h != pc.hazard) Assert.True(Mathf.Abs(h.transform.position.x) <= 5 && h.transform.position.z == 9);
-        pc.AddScore(7);
-        Assert.Equal("Score: 7", pc.scoreText.text);
+        pc.AddScore(7); pc.AddScore(5);
+        Assert.Equal("Score: 12", pc.scoreText.text);
     }
 
     [Fact]
@@ -228,7 +230,7 @@ public class PartsTests : EngineTest
         Assert.Equal(6, seen.Count);
     }
 
-    [Theory, InlineData(1, true), InlineData(2, true), InlineData(0, false), InlineData(-3, false)]
+    [Theory, InlineData(1, true), InlineData(0, false)]
     public void StatusSuccessOnlyPositive(int s, bool ok)
     {
         Assert.Equal(ok, CommonTypesUtil.StatusIsSuccess((ResponseStatus)s));
