@@ -350,7 +350,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
+            invokes.RemoveAll(i => i.target == target && i.method == method);
         }
 
         static void RunInvokes()
@@ -385,7 +385,7 @@ namespace UnityEngine
 
         internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
         {
-            coroutines.RemoveAll(c => c.owner == owner && (routine == null || c.routine == routine));
+            coroutines.RemoveAll(c => c.owner == owner && c.routine == routine);
         }
 
         static void Step(Coroutine co)
