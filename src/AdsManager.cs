@@ -200,7 +200,7 @@ public class AdsManager : MonoBehaviour
 
 	public void showUnityRewardedAd ()
 	{
-		if (Advertisement.IsReady ()) {
+		if (Advertisement.IsReady ("rewardedVideo")) {
 			ShowOptions options = new ShowOptions ();
 			options.resultCallback = HandleShowResult;
 			Advertisement.Show ("rewardedVideo", options);
@@ -347,12 +347,14 @@ public class AdsManager : MonoBehaviour
 
 		if (maxWait < 1) {
 			print ("Timed out");
+			Input.location.Stop ();
 			CallTermsAndCondition (string.Empty);
 			yield break;
 		}
 
 		if (Input.location.status == LocationServiceStatus.Failed) {
 			print ("Unable to determine device location");
+			Input.location.Stop ();
 			CallTermsAndCondition (string.Empty);
 			yield break;
 		}
@@ -384,11 +386,11 @@ public class AdsManager : MonoBehaviour
 		}
 
 
-		if (!EUlist.Contains (CountryName)) {
+		if (!EUlist.Contains (CountryName) && CountryName != string.Empty) {
 			recordUnityLogs ("Non EU-Country: " + CountryName);
 			PlayerPrefs.SetInt ("TC_Consent", 1);
 
-		} else if (EUlist.Contains (CountryName)) {
+		} else if (EUlist.Contains (CountryName) || CountryName == string.Empty) {
 			if (CountryName == string.Empty) {
 				recordUnityLogs ("Country: Unable to fetch Country");
 			} else {

@@ -44,6 +44,7 @@ public class DamageCar : MonoBehaviour
 	{
 		HelpObjectNearPlayer.SetActive(true);
 		HelpObjectNearPlayerText.text=HelpText;
+		CancelInvoke("DisablePlayerHelp");
 		Invoke("DisablePlayerHelp", 5f);
 	}
 

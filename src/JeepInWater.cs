@@ -8,7 +8,7 @@ public class JeepInWater : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        // The starting maxspeed, restored whenever the overlapping collider is not the water.
+        // The starting maxspeed, restored whenever the overlapping collider is not the water, or the water is left.
         NormalSpeed = RccCarControllerScript.maxspeed;
     }
 
@@ -32,6 +32,16 @@ public class JeepInWater : MonoBehaviour {
             Invoke("ReSetSpeed", 0.5f);
         }
 
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.name == "WaterBasicDaytime")
+        {
+            CancelInvoke("RecudeSpeed");
+            WaterParticles.SetActive(false);
+            RccCarControllerScript.maxspeed = NormalSpeed;
+        }
     }
 
     void RecudeSpeed()

@@ -85,7 +85,7 @@ public class JoiningPlayerJeep : MonoBehaviour
     void OnTriggerExit(Collider other)
     {
         // Leaving resets the fill, so hooking up needs one continuous stay.
-        if (other.gameObject.name == "Joint" && Sliderr.value != 99)
+        if (other.gameObject.name == "Joint" && Sliderr.value < 100)
         {
             Sliderr.gameObject.SetActive(false);
             Sliderr.value = 0;

@@ -51,7 +51,7 @@ public class PickPassengers : MonoBehaviour
                 // leaving the zone resets it.
                 PikPassengerSlider.value = PikPassengerSlider.value + 1;
             }
-            if (PikPassengerSlider.value >= 99)
+            if (!IsReached && PikPassengerSlider.value >= 99)
             {
                 IsReached = true;
                 StopAtStation();
@@ -90,7 +90,7 @@ public class PickPassengers : MonoBehaviour
             IsreachedAtStop = true;
             FindObjectOfType<RCC_CarControllerV3>().transform.localPosition = this.gameObject.transform.position;
 
-            FindObjectOfType<RCC_CarControllerV3>().transform.localRotation = Quaternion.Euler(gameObject.transform.localRotation.x, 180f, gameObject.transform.localRotation.z);
+            FindObjectOfType<RCC_CarControllerV3>().transform.localRotation = Quaternion.Euler(gameObject.transform.localRotation.eulerAngles.x, 180f, gameObject.transform.localRotation.eulerAngles.z);
         }
     }
     //ending and finish them

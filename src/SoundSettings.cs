@@ -21,12 +21,14 @@ public class SoundSettings : MonoBehaviour
             OnButton.SetActive(true);
             OffButton.SetActive(false);
             AudioLisner.enabled = true;
+            AudioListener.pause = false;
         }
         else
         {
          OnButton.SetActive(false);
             OffButton.SetActive(true);
             AudioLisner.enabled = false;   
+            AudioListener.pause = true;
         }
 	}
 	

@@ -20,7 +20,7 @@ namespace UnityEngine.Advertisements
         internal static void Reset() { initialized = false; }
 
         public static void Initialize(string gameId, bool testMode) { initialized = true; }
-        public static bool IsReady() { return initialized; }
+        public static bool IsReady(string placementId = null) { return initialized; }
         public static void Show() { Debug.Log("Unity Ads: interstitial shown"); }
 
         public static void Show(string placementId, ShowOptions options)

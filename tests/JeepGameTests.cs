@@ -108,6 +108,7 @@ public class JeepGameTests : EngineTest
         Assert.Equal(p.transform.position, car.transform.position);
         Run(19); Assert.False(p.DropStation.activeSelf); Run(1.2f);
         Assert.True(p.DropStation.activeSelf && p.PassengerSittingObject == null && Time.timeScale == 1);
+        Stay(p, PC(), 1); Assert.Equal(1, Time.timeScale); // still in the zone
     }
 
     [Fact]
@@ -160,7 +161,7 @@ public class JeepGameTests : EngineTest
         (h.AtEndGivingCoinsToPlayerScript = With<AtEndGivingCoinsToPlayer>()).DamageCarScript = Dc();
         for (int i = 0; i < 3; i++)
         {
-            var r = With<StuntsPassing>(); r.StuntsHandleScript = h; Enter(r, PC()); Run(0.2f);
+            var r = With<StuntsPassing>(); r.StuntsHandleScript = h; Enter(r, PC()); Enter(r, PC()); Run(0.2f);
             Assert.Equal(i == 2, h.NextMission.activeSelf);
         }
         Assert.True(h.CompletedStuntsText.text == "3" && Coins == 1500);
@@ -222,9 +223,11 @@ public class JeepGameTests : EngineTest
     public void WaterSlowsTheCarAndShowsParticles()
     {
         var w = With<JeepInWater>(); var fx = w.WaterParticles = Off(); var car = w.RccCarControllerScript = With<RCC_CarControllerV3>();
-        Run(); Touch(w, "OnTriggerStay", Obj("WaterBasicDaytime"));
+        var water = Obj("WaterBasicDaytime"); Run(); Touch(w, "OnTriggerStay", water);
         Assert.True(fx.activeSelf && car.maxspeed == 15);
         Run(0.6f); Assert.Equal(1.15f, car.maxspeed); Touch(w, "OnTriggerStay", Obj("road"));
+        Run(0.6f); Assert.True(!fx.activeSelf && car.maxspeed == 220);
+        Touch(w, "OnTriggerStay", water); Touch(w, "OnTriggerExit", water); // out onto open ground
         Run(0.6f); Assert.True(!fx.activeSelf && car.maxspeed == 220);
     }
 

@@ -110,6 +110,9 @@ public class MenuTests : EngineTest
         s.SoundOnOffButtonOnClick();
         Assert.False(AudioListener.pause || s.OffButton.activeSelf);
         Assert.True(s.OnButton.activeSelf && s.AudioLisner.enabled && Whole(false));
+        PlayerPrefs.SetInt("SoundOn", 1); AudioListener.pause = false; // restarted with sound saved off
+        s = With<SoundSettings>(); s.SoundSettingDialogue = s.OnButton = s.OffButton = Obj(); s.AudioLisner = With<AudioSource>();
+        E.Frame(); Assert.True(AudioListener.pause);
     }
 
     // SoundControllerInWholeGame's source
@@ -273,12 +276,12 @@ public class MenuTests : EngineTest
         Assert.Equal(link < 0 ? null : "L" + link, a.moreAppsLink());
     }
 
-    [Theory, InlineData("India"), InlineData("Germany")]
-    public void TermsConsentAskedOnlyInEu(string country)
+    [Theory, InlineData("India", "Non EU-Country: India"), InlineData("Germany", "EU-Country: Germany"), InlineData("", "Country: Unable to fetch Country")]
+    public void TermsConsentAskedUnlessOutsideEu(string country, string logged)
     {
-        bool eu = country == "Germany";
+        bool eu = country != "India";
         With<AdsManager>().CallTermsAndCondition(country);
-        Assert.Contains("Analytics: " + (eu ? "EU-Country: " : "Non EU-Country: ") + country, Log);
+        Assert.Contains("Analytics: " + logged, Log);
         Assert.Equal(eu ? 0 : 1, PlayerPrefs.GetInt("TC_Consent"));
         if (!eu) return;
         Assert.Contains(Log, l => l.StartsWith("Popup: Terms"));
