@@ -18,10 +18,11 @@ public class ArrowController : MonoBehaviour
 
     void Update()
     {
-        if (target == null)
+        if (target == null && TargetOfArrowScript != null)
         {
             target = TargetOfArrowScript.target;
         }
+        if (target == null) return;
 
         Vector3 targetthePoint = target.position - transform.position;
         Quaternion targetRotation = Quaternion.LookRotation(targetthePoint);
