@@ -390,7 +390,7 @@ public class AdsManager : MonoBehaviour
 			recordUnityLogs ("Non EU-Country: " + CountryName);
 			PlayerPrefs.SetInt ("TC_Consent", 1);
 
-		} else if (EUlist.Contains (CountryName) || CountryName == string.Empty) {
+		} else {
 			if (CountryName == string.Empty) {
 				recordUnityLogs ("Country: Unable to fetch Country");
 			} else {

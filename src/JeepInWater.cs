@@ -8,7 +8,8 @@ public class JeepInWater : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        // The starting maxspeed, restored whenever the overlapping collider is not the water, or the water is left.
+        // The starting maxspeed, restored whenever the overlapping collider is not the water, and
+        // when the water is left.
         NormalSpeed = RccCarControllerScript.maxspeed;
     }
 
@@ -40,7 +41,7 @@ public class JeepInWater : MonoBehaviour {
         {
             CancelInvoke("RecudeSpeed");
             WaterParticles.SetActive(false);
-            RccCarControllerScript.maxspeed = NormalSpeed;
+            ReSetSpeed();
         }
     }
 
