@@ -12,9 +12,9 @@ public class DestroyPassenger : MonoBehaviour {
 
         if (other.gameObject.tag.Equals("Player"))
         {
-            GameObject t = (GameObject)Instantiate(this.gameObject, transform.position, transform.rotation);
-            OnAddPassenger(t);
-            t.SetActive(false);
+            GameObject passenger = Instantiate(this.gameObject, transform.position, transform.rotation);
+            OnAddPassenger(passenger);
+            passenger.SetActive(false);
             Destroy(this.gameObject);
         }
 

@@ -6,7 +6,7 @@ public class GameConstants
     public static int adid;
     public static bool Iswin,Isfail,IsPause,IsHome;
 
-    public static float[] timeLevelVise = { (float)80, (float)80, (float)100,(float)120, (float)100, (float)360, (float)170, (float)180, (float)140, (float)150, (float)160, (float)160, (float)180,(float)200};
+    public static float[] timeLevelVise = { 80, 80, 100,120, 100, 360, 170, 180, 140, 150, 160, 160, 180,200};
     public static string[] ObjectiveStrings = { "Get Familiar with Controls, Pick Passengers and drop them on time..",
                                                 "Park the Coach Bus with Safety.. ",
                                                 "Hurry Up...Pick Passengers and drop them on time..",
