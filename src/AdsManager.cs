@@ -232,10 +232,9 @@ public class AdsManager : MonoBehaviour
 
 	public void recordUnityLogs (string logName, string logDiscription, int number)
 	{
-		string logTitle = logName;
 		Dictionary<string, object> showAdResults = new Dictionary<string, object> ();
 		showAdResults.Add (logDiscription, number);
-		Analytics.CustomEvent (logTitle, showAdResults);
+		Analytics.CustomEvent (logName, showAdResults);
 	}
 
 	public void showExitMenu ()

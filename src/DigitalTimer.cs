@@ -56,9 +56,7 @@ public class DigitalTimer : MonoBehaviour
         // second. 3600 shows "01:00", then "00:59" a second later.
         TimeSpan timespan = TimeSpan.FromSeconds(CurrentTime);
 
-        string text = string.Format("{0:D2}:{1:D2}", timespan.Hours, timespan.Minutes);
-
-        return text;
+        return string.Format("{0:D2}:{1:D2}", timespan.Hours, timespan.Minutes);
     }
 
 

@@ -34,7 +34,7 @@ public class GamePlayController : MonoBehaviour
             // If several jeeps are active, the last active one becomes Player.
             if (jeeps[i].gameObject.activeSelf)
             {
-                Player = jeeps[(i)].transform.gameObject;
+                Player = jeeps[i];
             }
         }
         HelpDialogue.SetActive(false);
@@ -46,11 +46,10 @@ public class GamePlayController : MonoBehaviour
             PlayerPrefs.SetInt("UnLocked", 1);
         }
         Debug.Log("Level No is &&&&& " + LevelNO);
-        int lengthlocal = LevelArr.Length;
 
         // Only the level at LevelNO is kept and every other level object is destroyed. LevelNO
         // must also index PlayerPositionAtStart and HelpTextArr.
-        for (int i = 0; i < lengthlocal; i++)
+        for (int i = 0; i < LevelArr.Length; i++)
         {
             if (LevelNO == i)
             {

@@ -115,7 +115,6 @@ public class GamePlayScript : MonoBehaviour
 		currentPlayer.transform.position=spwanPoints.transform.GetChild(GameConstants.currentLevelNumber-1).position;
 		currentPlayer.transform.eulerAngles=spwanPoints.transform.GetChild(GameConstants.currentLevelNumber-1).eulerAngles;
 		levels.transform.GetChild (GameConstants.currentLevelNumber - 1).gameObject.SetActive (true);
-		GameObject CurrentLev = levels.transform.GetChild (GameConstants.currentLevelNumber - 1).gameObject;
 
 		currentLevelTime=GameConstants.timeLevelVise[GameConstants.currentLevelNumber-1];
 		ObjectiveText.text = GameConstants.ObjectiveStrings [GameConstants.currentLevelNumber - 1];

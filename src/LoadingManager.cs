@@ -33,7 +33,6 @@ public class LoadingManager : MonoBehaviour
 		yield return asyncOper;
 	}
 	public void ActivateScene() { asyncOper.allowSceneActivation = true; }
-	float num;
 	// Update is called once per frame
 	void Update()
 	{
@@ -48,8 +47,7 @@ public class LoadingManager : MonoBehaviour
 			PleaseWaitText.SetActive(false);
 			PlayButton.SetActive(true);
 		}
-			num = (loadingSlider.value * 100f);
-			loadingText.text = "Loading " + Mathf.Ceil(num) + " %";
+			loadingText.text = "Loading " + Mathf.Ceil(loadingSlider.value * 100f) + " %";
 
 
 	}

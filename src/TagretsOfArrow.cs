@@ -4,7 +4,6 @@ public class TagretsOfArrow : MonoBehaviour
 {
     public Transform target;
     public Transform[] MaxNoOfTargetsArr;
-    GameObject SpecificObject;
     // Start is called before the first frame update
     void Start()
     {
@@ -16,15 +15,13 @@ public class TagretsOfArrow : MonoBehaviour
     {
         // Every 0.1 s the last active entry in the array becomes the target. Null entries are
         // skipped, and if none is active the old target is kept.
-        int Length = MaxNoOfTargetsArr.Length;
-        for (int i = 0; i < Length; i++)
+        for (int i = 0; i < MaxNoOfTargetsArr.Length; i++)
         {
             if (MaxNoOfTargetsArr[i] != null)
             {
                 if (MaxNoOfTargetsArr[i].gameObject.activeSelf)
                 {
-                    SpecificObject = MaxNoOfTargetsArr[i].transform.gameObject;
-                    target = SpecificObject.transform;
+                    target = MaxNoOfTargetsArr[i];
                 }
             }
             else

@@ -185,8 +185,6 @@ public class TaxSelectionUI : MonoBehaviour
     public void NextButtonOnClick()
     {
 
-        int OkayButton;
-        OkayButton = PlayerPrefs.GetInt("SelectBus");
         // This goes from vehicle selection to level selection through the MainMenueUI instance.
         MainMenueUI._mainmenuUi.BusSelection.SetActive(false);
         MainMenueUI._mainmenuUi.BusSelectionCamera.SetActive(false);
