@@ -225,16 +225,16 @@ public class AdsManager : MonoBehaviour
 	}
 
 
-	public void recordUnityLogs (string temp)
+	public void recordUnityLogs (string logName)
 	{
-		Analytics.CustomEvent (temp);
+		Analytics.CustomEvent (logName);
 	}
 
 	public void recordUnityLogs (string logName, string logDiscription, int number)
 	{
-		Dictionary<string, object> showAdResults = new Dictionary<string, object> ();
-		showAdResults.Add (logDiscription, number);
-		Analytics.CustomEvent (logName, showAdResults);
+		Dictionary<string, object> logData = new Dictionary<string, object> ();
+		logData.Add (logDiscription, number);
+		Analytics.CustomEvent (logName, logData);
 	}
 
 	public void showExitMenu ()
@@ -359,8 +359,8 @@ public class AdsManager : MonoBehaviour
 		}
 		print ("Location: " + Input.location.lastData.latitude + " " + Input.location.lastData.longitude
 			+ " " + Input.location.lastData.altitude + " " + Input.location.lastData.horizontalAccuracy + " " + Input.location.lastData.timestamp);
-		AndroidJavaClass classtest = new AndroidJavaClass (packageName + ".UnityPlayerActivity");
-		classtest.CallStatic ("getCountry", GameObjectName, Input.location.lastData.latitude.ToString (), Input.location.lastData.longitude.ToString ());
+		AndroidJavaClass unityPlayerActivity = new AndroidJavaClass (packageName + ".UnityPlayerActivity");
+		unityPlayerActivity.CallStatic ("getCountry", GameObjectName, Input.location.lastData.latitude.ToString (), Input.location.lastData.longitude.ToString ());
 		Input.location.Stop ();
 	}
 

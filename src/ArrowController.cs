@@ -24,8 +24,8 @@ public class ArrowController : MonoBehaviour
         }
         if (target == null) return;
 
-        Vector3 targetthePoint = target.position - transform.position;
-        Quaternion targetRotation = Quaternion.LookRotation(targetthePoint);
+        Vector3 toTarget = target.position - transform.position;
+        Quaternion targetRotation = Quaternion.LookRotation(toTarget);
         transform.rotation = targetRotation;
     }
 

@@ -165,9 +165,9 @@ public class InAppPurchaseManager : MonoBehaviour, IStoreListener
 			buyingID;
 	}
 
-	void setBuyingId (string temp)
+	void setBuyingId (string id)
 	{
-		buyingID = temp;
+		buyingID = id;
 	}
 
 	public void OnPurchaseFailed (Product product, PurchaseFailureReason failureReason)

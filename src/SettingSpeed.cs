@@ -7,7 +7,7 @@ public class SettingSpeed : MonoBehaviour
 {
 
     RCC_CarControllerV3 RccCarControlScript;
-    RCC_Camera RccCameraConfigScript;
+    RCC_Camera RccCameraScript;
     //----------awake------------
     void Awake()
     {
